@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Factorizator
+{
+    public partial class App : System.Windows.Application
+    {
+    }
+}

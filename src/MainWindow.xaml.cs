@@ -137,6 +137,8 @@ namespace Factorizator
             // Factorize runs off the UI thread so the window stays responsive and Cancel can set
             // Abort mid-run.
             worker = new Thread(DoWork);
+            // A background thread does not keep the process alive once the window closes.
+            worker.IsBackground = true;
             worker.Start(num);
         }
         void DoWork(object param)

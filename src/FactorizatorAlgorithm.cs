@@ -4,7 +4,7 @@ namespace Factorizator
 {
     /// <summary>
     /// Trial-division factorizer. Abort is shared static state, so one flag serves whichever call
-    /// is running.
+    /// is running; the caller clears it before a run.
     /// </summary>
     static class FactorizatorAlgorithm
     {
@@ -12,8 +12,6 @@ namespace Factorizator
 
         public static void Factorize(decimal number, out decimal[] fact, out decimal[] num)
         {
-            // Cleared on entry, so only a cancel raised after this point stops the loop.
-            Abort = false;
             bool negative = number < 0;
             number = Math.Abs(number);
             var fList = new System.Collections.Generic.List<decimal>();

@@ -129,11 +129,16 @@ namespace Factorizator
 
         void BeginWork(decimal num)
         {
+            // One run at a time: a second one would share Abort and overwrite the list.
+            if (worker != null)
+                return;
             // The fraction is dropped, so 12.7 is factorized as 12.
             num = Math.Truncate(num);
             statusMessage.Text = "Calculating...";
             statusProgress.Visibility = Visibility.Visible;
             statusCancel.Visibility = Visibility.Visible;
+            // Cleared before the worker starts, so a cancel right after starting still stops it.
+            FactorizatorAlgorithm.Abort = false;
             // Factorize runs off the UI thread so the window stays responsive and Cancel can set
             // Abort mid-run.
             worker = new Thread(DoWork);
@@ -167,6 +172,7 @@ namespace Factorizator
             statusMessage.Text = "Ready";
             statusProgress.Visibility = Visibility.Hidden;
             statusCancel.Visibility = Visibility.Hidden;
+            worker = null;
         }
     }
 }

@@ -12,6 +12,8 @@ namespace Factorizator.Tests
         public void Factorize_ListsEachNumberAndDivisor()
         {
             decimal[] fact, num;
+            // The window clears Abort before each run.
+            FactorizatorAlgorithm.Abort = false;
             FactorizatorAlgorithm.Factorize(12, out fact, out num);
             Assert.Equal(new decimal[] { 12, 6, 3, 1 }, num);
             Assert.Equal(new decimal[] { 2, 2, 3 }, fact);
@@ -32,10 +34,19 @@ namespace Factorizator.Tests
             // The largest prime that decimal holds: trial division would never reach its root.
             decimal prime = 79228162514264337593543950319m;
             decimal[] fact = null, num = null;
+            // A cancel raised before the run reaches its loop still stops it.
+            FactorizatorAlgorithm.Abort = true;
             var run = new Thread(() => FactorizatorAlgorithm.Factorize(prime, out fact, out num));
             run.IsBackground = true;
             run.Start();
-            // Factorize clears Abort on entry, so raise it until the run returns.
+            Assert.True(run.Join(TimeSpan.FromSeconds(10)), "Factorize lost a cancel raised before it started");
+            Assert.Equal(new decimal[] { prime, 1 }, num);
+
+            FactorizatorAlgorithm.Abort = false;
+            run = new Thread(() => FactorizatorAlgorithm.Factorize(prime, out fact, out num));
+            run.IsBackground = true;
+            run.Start();
+            // Raise Abort mid-run, until the run returns.
             var deadline = DateTime.UtcNow.AddSeconds(10);
             while (run.IsAlive && DateTime.UtcNow < deadline)
             {

@@ -46,7 +46,8 @@ namespace Factorizator.Tests
             run = new Thread(() => FactorizatorAlgorithm.Factorize(prime, out fact, out num));
             run.IsBackground = true;
             run.Start();
-            // Raise Abort mid-run, until the run returns.
+            // Let the run reach its loop, then raise Abort mid-run until the run returns.
+            Thread.Sleep(100);
             var deadline = DateTime.UtcNow.AddSeconds(10);
             while (run.IsAlive && DateTime.UtcNow < deadline)
             {

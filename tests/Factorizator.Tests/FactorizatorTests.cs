@@ -46,15 +46,10 @@ namespace Factorizator.Tests
             run = new Thread(() => FactorizatorAlgorithm.Factorize(prime, out fact, out num));
             run.IsBackground = true;
             run.Start();
-            // Let the run reach its loop, then raise Abort mid-run until the run returns.
+            // Let the run reach its loop, then raise Abort mid-run.
             Thread.Sleep(100);
-            var deadline = DateTime.UtcNow.AddSeconds(10);
-            while (run.IsAlive && DateTime.UtcNow < deadline)
-            {
-                FactorizatorAlgorithm.Abort = true;
-                Thread.Sleep(10);
-            }
-            Assert.False(run.IsAlive, "Factorize did not stop on Abort");
+            FactorizatorAlgorithm.Abort = true;
+            Assert.True(run.Join(TimeSpan.FromSeconds(10)), "Factorize did not stop on Abort");
             Assert.Equal(new decimal[] { prime, 1 }, num);
             Assert.Equal(new decimal[] { prime }, fact);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Factorizator
 {
@@ -14,10 +15,10 @@ namespace Factorizator
         {
             bool negative = number < 0;
             number = Math.Abs(number);
-            var fList = new System.Collections.Generic.List<decimal>();
+            var fList = new List<decimal>();
             // Holds the value before each division, plus the final remainder. It always ends one
             // entry longer than fList. Example: 12 gives nList 12, 6, 3, 1 and fList 2, 2, 3.
-            var nList = new System.Collections.Generic.List<decimal>();
+            var nList = new List<decimal>();
             decimal di = 2;
             // Stopping at di*di > number is enough, because any cofactor left above 1 is then
             // prime. On abort, the leftover is added unchecked.
